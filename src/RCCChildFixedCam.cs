@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class RCCChildFixedCam : MonoBehaviour {
+
+    [HideInInspector]public Transform player;
+    public float distance = 50f;
+
+    void Update () {
+
+        if(!player)
+            return;
+
+        // Only rotates toward the player each frame; position never changes.
+        transform.LookAt(new Vector3(player.transform.position.x, player.transform.position.y, player.transform.position.z));
+    }
+
+}
