@@ -136,13 +136,13 @@ public class Button_Which_Show_Coster_OneByOne : MonoBehaviour
 
 	/// <summary>
 	/// Plays the leave animation on the current car, then steps the counter. The counter stays in 0
-	/// to 3 and goes from 3 back to 0, so Coster5 is never reached from these buttons.
+	/// to 4 and goes from 4 back to 0.
 	/// </summary>
 	public void NextButton()
 	{
 		DeactiveCosterAnimation();
 
-		if(CounterForCoster<3)
+		if(CounterForCoster<4)
 		{
 			CounterForCoster+=1;
 		}
@@ -155,7 +155,7 @@ public class Button_Which_Show_Coster_OneByOne : MonoBehaviour
 		GetComponent<SelectCoster>().InApp_Facebook_Select();
 	}
 	/// <summary>
-	/// Steps back within 0 to 3, going from 0 to 3.
+	/// Steps back within 0 to 4, going from 0 to 4.
 	/// </summary>
 	public void BackButton()
 	{
@@ -167,7 +167,7 @@ public class Button_Which_Show_Coster_OneByOne : MonoBehaviour
 		}
 		else
 		{
-			CounterForCoster=3;
+			CounterForCoster=4;
 		}
 
 
@@ -209,7 +209,7 @@ public class Button_Which_Show_Coster_OneByOne : MonoBehaviour
 		else if(CounterForCoster==4)
 		{
 			LockText.gameObject.SetActive(false);
-			CosterSelectedIndex=3;
+			CosterSelectedIndex=4;
 			Invoke ("Coster5_Active",1);
 		}
 	}

@@ -107,6 +107,11 @@ public class CanvasPanelHandler : MonoBehaviour
     }
     public void NoAds()
     {
+        if (Billing.Store.Buy("remove_ads"))
+        {
+            PlayerPrefs.SetInt("RemoveAds", 1);
+            NoAdsButton.gameObject.SetActive(false);
+        }
     }
 
     public void CityLevel()
@@ -212,5 +217,9 @@ public class CanvasPanelHandler : MonoBehaviour
 
     public void ZooBuy()
     {
+        if (Billing.Store.Buy("zoo_environment"))
+        {
+            PlayerPrefs.SetInt("ZooEnv", 1);
+        }
     }
 }

@@ -305,7 +305,7 @@ void Update()
 
 		if(Input.GetMouseButton(0) && 
 		   StagesObjects[7].GetComponent<GUITexture>().HitTest(Input.mousePosition) &&
-		   StagesObjects[6].GetComponent<GUITexture>().texture!=LookTexture)
+		   StagesObjects[7].GetComponent<GUITexture>().texture!=LookTexture)
 		{
 			ShowStartApp_ADD();
 
@@ -319,7 +319,7 @@ void Update()
 
 		if(Input.GetMouseButton(0) && 
 		   StagesObjects[8].GetComponent<GUITexture>().HitTest(Input.mousePosition) &&
-		   StagesObjects[7].GetComponent<GUITexture>().texture!=LookTexture)
+		   StagesObjects[8].GetComponent<GUITexture>().texture!=LookTexture)
 		{
 			ShowStartApp_ADD();
 
@@ -333,7 +333,7 @@ void Update()
 
 		if(Input.GetMouseButton(0) && 
 		   StagesObjects[9].GetComponent<GUITexture>().HitTest(Input.mousePosition) &&
-		   StagesObjects[8].GetComponent<GUITexture>().texture!=LookTexture)
+		   StagesObjects[9].GetComponent<GUITexture>().texture!=LookTexture)
 		{
 			ShowStartApp_ADD();
 
@@ -348,7 +348,7 @@ void Update()
 
 		if(Input.GetMouseButton(0) && 
 		   StagesObjects[10].GetComponent<GUITexture>().HitTest(Input.mousePosition) &&
-		   StagesObjects[9].GetComponent<GUITexture>().texture!=LookTexture)
+		   StagesObjects[10].GetComponent<GUITexture>().texture!=LookTexture)
 		{
 			ShowStartApp_ADD();
 
@@ -363,7 +363,7 @@ void Update()
 
 		if(Input.GetMouseButton(0) && 
 		   StagesObjects[11].GetComponent<GUITexture>().HitTest(Input.mousePosition) &&
-		   StagesObjects[9].GetComponent<GUITexture>().texture!=LookTexture)
+		   StagesObjects[11].GetComponent<GUITexture>().texture!=LookTexture)
 		{
 			ShowStartApp_ADD();
 
@@ -378,7 +378,7 @@ void Update()
 
 		if(Input.GetMouseButton(0) && 
 		   StagesObjects[12].GetComponent<GUITexture>().HitTest(Input.mousePosition) &&
-		   StagesObjects[9].GetComponent<GUITexture>().texture!=LookTexture)
+		   StagesObjects[12].GetComponent<GUITexture>().texture!=LookTexture)
 		{
 			ShowStartApp_ADD();
 
@@ -393,7 +393,7 @@ void Update()
 
 		if(Input.GetMouseButton(0) && 
 		   StagesObjects[13].GetComponent<GUITexture>().HitTest(Input.mousePosition) &&
-		   StagesObjects[9].GetComponent<GUITexture>().texture!=LookTexture)
+		   StagesObjects[13].GetComponent<GUITexture>().texture!=LookTexture)
 		{
 			ShowStartApp_ADD();
 
@@ -408,7 +408,7 @@ void Update()
 
 		if(Input.GetMouseButton(0) && 
 		   StagesObjects[14].GetComponent<GUITexture>().HitTest(Input.mousePosition) &&
-		   StagesObjects[9].GetComponent<GUITexture>().texture!=LookTexture)
+		   StagesObjects[14].GetComponent<GUITexture>().texture!=LookTexture)
 		{
 			ShowStartApp_ADD();
 
@@ -427,6 +427,8 @@ void Update()
 
 	void ShowStartApp_ADD()
 	{
+		StartApp.StartAppWrapper.showAd();
+		StartApp.StartAppWrapper.loadAd();
 	}
 
 	
