@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
@@ -44,4 +45,47 @@ public abstract class GameTest : IDisposable
         go.SetActive(true);
         return go;
     }
+
+    /// <summary>An inactive GUITexture button in its own 100-pixel slot of the screen's bottom row.</summary>
+    protected static GUITexture Button(string name, int slot, Transform parent = null)
+    {
+        var texture = Make(name, parent).AddComponent<GUITexture>();
+        texture.pixelInset = new Rect(slot * 100, 0, 90, 90);
+        return texture;
+    }
+
+    /// <summary>Presses the mouse on a slot for one frame, then releases it there for one frame.</summary>
+    protected static void Click(int slot)
+    {
+        Press(slot);
+        Engine.SetMouse(Input.mousePosition, false);
+        Engine.Frame();
+    }
+
+    protected static void Press(int slot)
+    {
+        Engine.SetMouse(new Vector3(slot * 100 + 10, 10, 0), true);
+        Engine.Frame();
+    }
+
+    protected static AudioClip Clip(string name) { return new AudioClip { name = name, length = 1f }; }
+
+    protected static SoundEffectsHelper Sounds()
+    {
+        var go = Make("Sounds");
+        var sounds = go.AddComponent<SoundEffectsHelper>();
+        sounds.ButtonClickSound = Clip("Click");
+        sounds.Scream1 = Clip("Scream1");
+        sounds.WooSingle = Clip("Woo");
+        go.SetActive(true);
+        return sounds;
+    }
+
+    /// <summary>Whether a one-shot sound of the clip is playing.</summary>
+    protected static bool Played(AudioClip clip)
+    {
+        return Engine.objects.Any(g => g.name == "One shot audio" && g.GetComponent<AudioSource>().clip == clip && g.GetComponent<AudioSource>().isPlaying);
+    }
+
+    protected static bool ClickPlayed() { return Played(SoundEffectsHelper.Instance.ButtonClickSound); }
 }
