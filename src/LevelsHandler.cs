@@ -17,6 +17,9 @@ public class LevelsHandler : MonoBehaviour {
         // GameOver starts hidden.
         GameOver.SetActive(false);
 
+        // MenuButtons' retry reloads the level stored here.
+        PlayerPrefs.SetString("RestartLevelName", Application.loadedLevelName);
+
         PlayerPrefs.SetInt("LevelSelected", 1);
 
         // Each branch reads the key back. Value N activates Level_Points[N - 1] and deactivates

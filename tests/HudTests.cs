@@ -4,17 +4,24 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 12 to 16: level start point, intro text, menu and HUD buttons, result canvases, start screen.</summary>
+/// <summary>Jobs 12 to 16 and 36: level start point, intro text, menu and HUD buttons, result canvases, start screen, free-mode object.</summary>
 public class HudTests : GameTest
 {
-    [Fact]
-    public void LevelStartsAtTheSelectedLevelsPointOnly()
+    /// <summary>A level's LevelsHandler with three start points, under a holder it leaves.</summary>
+    static LevelsHandler LevelScene()
     {
         var holder = Active("Holder");
         var levels = Make("Levels", holder.transform).AddComponent<LevelsHandler>();
         levels.Level_Points = Enumerable.Range(0, 3).Select(i => Active("Point" + i)).ToArray();
         levels.GameOver = Active("GameOver");
         levels.gameObject.SetActive(true);
+        return levels;
+    }
+
+    [Fact]
+    public void LevelStartsAtTheSelectedLevelsPointOnly()
+    {
+        var levels = LevelScene();
         Assert.Null(levels.transform.parent);
         Assert.False(levels.GameOver.activeSelf);
         Assert.Equal(new[] { true, false, false }, levels.Level_Points.Select(p => p.activeSelf));
@@ -51,7 +58,7 @@ public class HudTests : GameTest
 
     [Theory]
     [InlineData("RetryButton", "Level3")]
-    [InlineData("RestartButton", "Ride")]
+    [InlineData("RestartButton", "Level3")]
     [InlineData("PlayButton", "SelectLevel")]
     [InlineData("BackToMenuButton", "MainMenu")]
     [InlineData("PauseBackToMenu", "Loading")]
@@ -59,10 +66,10 @@ public class HudTests : GameTest
     [InlineData("NextLevelButton", "MainMenu")]
     public void MenuButtonsLoadTheirScene(string flag, string scene)
     {
-        Application.LoadLevel("Ride");
+        Engine.RegisterScene("Level3", () => LevelScene());
+        Application.LoadLevel("Level3");
         Engine.Frame();
         Sounds();
-        PlayerPrefs.SetString("RestartLevelName", "Level3");
         ShowThePanels.showPanels = flag == "NextLevelButton";
         PlayerPrefs.SetInt("Snow", 1);
         Time.timeScale = 0;
@@ -75,6 +82,25 @@ public class HudTests : GameTest
         Assert.Equal(flag == "BackToMenuButton" ? 0 : 1, PlayerPrefs.GetInt("Snow"));
         Assert.Equal(flag == "PlayButton" ? 1 : 0, PlayerPrefs.GetInt("Menu"));
         Assert.Equal(flag == "RetryButton" || flag == "RestartButton" || flag == "PauseBackToMenu" ? 1 : 0, Time.timeScale);
+    }
+
+    [Theory]
+    [InlineData(-1, true)]
+    [InlineData(3, false)]
+    public void FreeModeObjectShowsItsFirstChildOnlyInFreeMode(int mode, bool shown)
+    {
+        if (mode >= 0) PlayerPrefs.SetInt("ModeSelected", mode);
+        GameObject child = null;
+        Engine.RegisterScene("City", () =>
+        {
+            var freeMode = Make("FreeMode");
+            freeMode.AddComponent<ActiveFreeMode>();
+            child = Make("Child", freeMode.transform);
+            freeMode.SetActive(true);
+        });
+        Application.LoadLevel("City");
+        Engine.Frame();
+        Assert.Equal(shown, child.activeSelf);
     }
 
     [Fact]
