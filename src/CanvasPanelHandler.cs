@@ -142,7 +142,7 @@ public class CanvasPanelHandler : MonoBehaviour
         // so this depends on ModeButtonHandler setting that sprite.
         if (MountainMode.GetComponent<Image>().sprite == ModeButtonHandler.Instance.MountainUnlock)
         {
-            PlayerPrefs.SetInt("ModeSelected", 3);
+            PlayerPrefs.SetInt("ModeSelected", 4);
             Mode_Selection.gameObject.SetActive(false);
             ModeLevel_Mountain.gameObject.SetActive(true);
         }

@@ -21,12 +21,13 @@ public class CrowdSound : MonoBehaviour
     void Update()
     {
 
-        // Every frame RunSound stays true queues another ActiveSound call, so it is cleared 0.8
-        // seconds after the first frame.
+        // While RunSound stays true one ActiveSound call is pending, so it is cleared 0.8 seconds
+        // after the first frame.
         if (SoundEffectsHelper.Instance.RunSound)
         {
             audio.Stop();
-            Invoke("ActiveSound", 0.8f);
+            if (!IsInvoking("ActiveSound"))
+                Invoke("ActiveSound", 0.8f);
         }
 
 

@@ -28,9 +28,9 @@ public class LevelButtonHandler : MonoBehaviour {
         PlayerPrefs.SetInt("CityLevel_Selected", 0);
         PlayerPrefs.SetInt("ZooLevel_Selected", 0);
         PlayerPrefs.SetInt("MountainLevel_Selected", 0);
-        // CityLevel_Completed is overwritten with 10 before it is read, so the City loop below
-        // always runs for indexes 1 to 9.
-        PlayerPrefs.SetInt("CityLevel_Completed", 10);
+        // A stored CityLevel_Completed is kept; without one it starts at 10, so the City loop below
+        // runs for indexes 1 to 9.
+        PlayerPrefs.SetInt("CityLevel_Completed", PlayerPrefs.GetInt("CityLevel_Completed", 10));
 
         // Starts at 1 because index 0 is never given a level sprite here; a completed count of N
         // swaps sprites on buttons 1 to N-1, e.g. 10 covers buttons 1 to 9.
@@ -263,8 +263,7 @@ public class LevelButtonHandler : MonoBehaviour {
         if (MountainLevels[1].gameObject.GetComponent<UnityEngine.UI.Image>().sprite != LockTexture)
         {
             ShowInterstitial_Ad();
-            // Every Mountain button from 2 to 10 stores 1 under MountainLevel_Selected.
-            PlayerPrefs.SetInt("MountainLevel_Selected", 1);
+            PlayerPrefs.SetInt("MountainLevel_Selected", 2);
             Application.LoadLevel("Mountain");
         }
     }
@@ -273,7 +272,7 @@ public class LevelButtonHandler : MonoBehaviour {
         if (MountainLevels[2].gameObject.GetComponent<UnityEngine.UI.Image>().sprite != LockTexture)
         {
             ShowInterstitial_Ad();
-            PlayerPrefs.SetInt("MountainLevel_Selected", 1);
+            PlayerPrefs.SetInt("MountainLevel_Selected", 3);
             Application.LoadLevel("Mountain");
         }
     }
@@ -282,17 +281,16 @@ public class LevelButtonHandler : MonoBehaviour {
         if (MountainLevels[3].gameObject.GetComponent<UnityEngine.UI.Image>().sprite != LockTexture)
         {
             ShowInterstitial_Ad();
-            PlayerPrefs.SetInt("MountainLevel_Selected", 1);
+            PlayerPrefs.SetInt("MountainLevel_Selected", 4);
             Application.LoadLevel("Mountain");
         }
     }
     public void MountainLevel_5()
     {
-        // Buttons 5 to 10 load the scene without calling ShowInterstitial_Ad, so the canvases and
-        // loading panels are left as they are.
         if (MountainLevels[4].gameObject.GetComponent<UnityEngine.UI.Image>().sprite != LockTexture)
         {
-            PlayerPrefs.SetInt("MountainLevel_Selected", 1);
+            ShowInterstitial_Ad();
+            PlayerPrefs.SetInt("MountainLevel_Selected", 5);
             Application.LoadLevel("Mountain");
         }
     }
@@ -300,7 +298,8 @@ public class LevelButtonHandler : MonoBehaviour {
     {
         if (MountainLevels[5].gameObject.GetComponent<UnityEngine.UI.Image>().sprite != LockTexture)
         {
-            PlayerPrefs.SetInt("MountainLevel_Selected", 1);
+            ShowInterstitial_Ad();
+            PlayerPrefs.SetInt("MountainLevel_Selected", 6);
             Application.LoadLevel("Mountain");
         }
     }
@@ -308,7 +307,8 @@ public class LevelButtonHandler : MonoBehaviour {
     {
         if (MountainLevels[6].gameObject.GetComponent<UnityEngine.UI.Image>().sprite != LockTexture)
         {
-            PlayerPrefs.SetInt("MountainLevel_Selected", 1);
+            ShowInterstitial_Ad();
+            PlayerPrefs.SetInt("MountainLevel_Selected", 7);
             Application.LoadLevel("Mountain");
         }
     }
@@ -316,7 +316,8 @@ public class LevelButtonHandler : MonoBehaviour {
     {
         if (MountainLevels[7].gameObject.GetComponent<UnityEngine.UI.Image>().sprite != LockTexture)
         {
-            PlayerPrefs.SetInt("MountainLevel_Selected", 1);
+            ShowInterstitial_Ad();
+            PlayerPrefs.SetInt("MountainLevel_Selected", 8);
             Application.LoadLevel("Mountain");
         }
     }
@@ -324,7 +325,8 @@ public class LevelButtonHandler : MonoBehaviour {
     {
         if (MountainLevels[8].gameObject.GetComponent<UnityEngine.UI.Image>().sprite != LockTexture)
         {
-            PlayerPrefs.SetInt("MountainLevel_Selected", 1);
+            ShowInterstitial_Ad();
+            PlayerPrefs.SetInt("MountainLevel_Selected", 9);
             Application.LoadLevel("Mountain");
         }
     }
@@ -332,7 +334,8 @@ public class LevelButtonHandler : MonoBehaviour {
     {
         if (MountainLevels[9].gameObject.GetComponent<UnityEngine.UI.Image>().sprite != LockTexture)
         {
-            PlayerPrefs.SetInt("MountainLevel_Selected", 1);
+            ShowInterstitial_Ad();
+            PlayerPrefs.SetInt("MountainLevel_Selected", 10);
             Application.LoadLevel("Mountain");
         }
     }

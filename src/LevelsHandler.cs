@@ -20,7 +20,8 @@ public class LevelsHandler : MonoBehaviour {
         // MenuButtons' retry reloads the level stored here.
         PlayerPrefs.SetString("RestartLevelName", Application.loadedLevelName);
 
-        PlayerPrefs.SetInt("LevelSelected", 1);
+        // The stage select's choice is kept; without one, level 1 is stored.
+        PlayerPrefs.SetInt("LevelSelected", PlayerPrefs.GetInt("LevelSelected", 1));
 
         // Each branch reads the key back. Value N activates Level_Points[N - 1] and deactivates
         // every other entry. Values 1 to 15 are handled, and any other value leaves every point as

@@ -74,15 +74,16 @@ public class MenuButtons: MonoBehaviour {
         DefaultTexture = gameObject.GetComponent<GUITexture>().texture;
         if (MusicObj != null)
         {
-            // Every button instance does this in Awake. With music off, this button shows the
-            // click texture whatever kind of button it is.
+            // Every button instance does this in Awake. With music off, a music toggle shows the
+            // click texture.
             if(Music1 == true)
             {
                 MusicObj.GetComponent<AudioSource>().Play();
             }
             else
             {
-                gameObject.GetComponent<GUITexture>().texture = ClickTexture;
+                if (MusicOnOffButton == true || MenuMusicOnOffButton == true)
+                    gameObject.GetComponent<GUITexture>().texture = ClickTexture;
                 MusicObj.GetComponent<AudioSource>().Stop();
             }
         }
@@ -170,9 +171,8 @@ public class MenuButtons: MonoBehaviour {
 
 
 
-		// The texture flips on every frame the button is held, so how long the press lasts decides
-		// the final state.
-		if(SteeringAndButtonButton == true && Input.GetMouseButton(0))
+		// GetMouseButtonUp fires once per release, so each press flips the texture once.
+		if(SteeringAndButtonButton == true && Input.GetMouseButtonUp(0))
 		{
 			if(this.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
 			{
@@ -186,7 +186,7 @@ public class MenuButtons: MonoBehaviour {
 			}
 		}
 
-        if(GameLinkButton == true && Input.GetMouseButton(0))
+        if(GameLinkButton == true && Input.GetMouseButtonUp(0))
         {
             if (this.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
             {
@@ -256,7 +256,7 @@ public class MenuButtons: MonoBehaviour {
             }
         }
 
-        if (RateUsButton == true && Input.GetMouseButton(0)) 
+        if (RateUsButton == true && Input.GetMouseButtonUp(0)) 
         {
             if(this.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition)) 
             {
@@ -268,7 +268,7 @@ public class MenuButtons: MonoBehaviour {
         }
 
 
-        if (DesertTruck_AD == true && Input.GetMouseButton(0)) 
+        if (DesertTruck_AD == true && Input.GetMouseButtonUp(0)) 
         {
             if(this.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition)) 
             {            
@@ -278,7 +278,7 @@ public class MenuButtons: MonoBehaviour {
             }
         }
 
-        if (CargoTruck_AD == true && Input.GetMouseButton(0)) 
+        if (CargoTruck_AD == true && Input.GetMouseButtonUp(0)) 
         {
             if(this.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition)) 
             {        
@@ -289,7 +289,7 @@ public class MenuButtons: MonoBehaviour {
             }
         }
 
-        if (Train_AD == true && Input.GetMouseButton(0)) 
+        if (Train_AD == true && Input.GetMouseButtonUp(0)) 
         {
             if(this.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition)) 
             {                      
@@ -299,7 +299,7 @@ public class MenuButtons: MonoBehaviour {
             }
         }
 
-        if (StuntCar_Ad == true && Input.GetMouseButton(0)) 
+        if (StuntCar_Ad == true && Input.GetMouseButtonUp(0)) 
         {
             if(this.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition)) 
             {        
@@ -310,7 +310,7 @@ public class MenuButtons: MonoBehaviour {
             }
         }
 
-        if (ChingchiLoader_Ad == true && Input.GetMouseButton(0)) 
+        if (ChingchiLoader_Ad == true && Input.GetMouseButtonUp(0)) 
         {
             if(this.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition)) 
             {            
@@ -501,7 +501,7 @@ public class MenuButtons: MonoBehaviour {
                     {
                         for (int i = 0; i < GameObject_Pause_Resume.Length; i++)
                         {
-                            GameObject_Pause_Resume[i].SetActive(false);
+                            GameObject_Pause_Resume[i].SetActive(true);
                         }
                         PauseMenu.SetActive(false);
                     }

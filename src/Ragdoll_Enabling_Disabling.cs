@@ -22,9 +22,6 @@ public class Ragdoll_Enabling_Disabling : MonoBehaviour {
     {
         Instance = this;
 
-        // Riders start kinematic, with capsule colliders off and inactive, until their walker
-        // turns them on.
-        DisablingRagdoll();
         // SelectedCoster 1 to 5 picks the camera; any other value leaves CameraObj as set in the
         // Inspector.
         if (SelectCoster.SelectedCoster == 1)
@@ -47,6 +44,13 @@ public class Ragdoll_Enabling_Disabling : MonoBehaviour {
         {
             CameraObj = Coster5_Camera;
         }
+    }
+
+    void Start()
+    {
+        // Riders start kinematic, with capsule colliders off and inactive, until their walker
+        // turns them on. This waits for Start, when Riders.Awake has set Riders.Instance.
+        DisablingRagdoll();
     }
 
     void Update()

@@ -38,8 +38,8 @@ public class SmoothMouseLook : MonoBehaviour
 			rotAverageY  = 0f;
 			rotAverageX  = 0f;
 
-            rotationY += CnControls.CnInputManager.GetAxis("Horizontal") * sensitivityY; 
-            rotationX += CnControls.CnInputManager.GetAxis("Vertical") * sensitivityX;
+            rotationY = Mathf.Clamp(rotationY + CnControls.CnInputManager.GetAxis("Vertical") * sensitivityY, minimumY, maximumY); 
+            rotationX += CnControls.CnInputManager.GetAxis("Horizontal") * sensitivityX;
 			//Add the current rotation to the list
             rotArrayY.Add(rotationY); 
             rotArrayX.Add(rotationX);  
@@ -83,7 +83,7 @@ public class SmoothMouseLook : MonoBehaviour
         {
             //Same as above but only with one set of values
             rotAverageX = 0f;
-            rotationX += CnControls.CnInputManager.GetAxis("Vertical") * sensitivityX; 
+            rotationX += CnControls.CnInputManager.GetAxis("Horizontal") * sensitivityX; 
             rotArrayX.Add(rotationX);  
             if (rotArrayX.Count >= frameCounter)
             {
@@ -105,7 +105,7 @@ public class SmoothMouseLook : MonoBehaviour
         {
             //Same as above
             rotAverageY = 0f; 
-            rotationY += CnControls.CnInputManager.GetAxis("Vertical") * sensitivityX; 
+            rotationY = Mathf.Clamp(rotationY + CnControls.CnInputManager.GetAxis("Vertical") * sensitivityY, minimumY, maximumY); 
             rotArrayY.Add(rotationY); 
             if (rotArrayY.Count >= frameCounter)
             {

@@ -41,15 +41,21 @@ public class EffectsTests : GameTest
         look.AddComponent<Rigidbody>();
         look.AddComponent<SmoothMouseLook>();
         look.SetActive(true);
-        Engine.SetAxis("Vertical", 1);
+        Engine.SetAxis("Horizontal", 1);
         Engine.Frame();
         Engine.Frame();
         Assert.True(look.GetComponent<Rigidbody>().freezeRotation);
         Assert.InRange(look.transform.localEulerAngles.y, 22.4f, 22.6f);
-        Engine.SetAxis("Vertical", 0);
-        Engine.SetAxis("Horizontal", 1);
-        for (int i = 0; i < 10; i++) Engine.Frame();
+        Engine.SetAxis("Horizontal", 0);
+        Engine.SetAxis("Vertical", 1);
+        for (int i = 0; i < 25; i++) Engine.Frame();
         Assert.InRange(look.transform.localEulerAngles.x, 299.9f, 300.1f);
+
+        // Held past the pitch limit, the view turns back as soon as the stick does.
+        Engine.SetAxis("Vertical", -1);
+        Engine.Frame();
+        Engine.Frame();
+        Assert.InRange(look.transform.localEulerAngles.x, 302f, 303f);
     }
 
     [Theory]

@@ -18,14 +18,17 @@ public class HudTests : GameTest
         return levels;
     }
 
-    [Fact]
-    public void LevelStartsAtTheSelectedLevelsPointOnly()
+    [Theory]
+    [InlineData(0, 1)]
+    [InlineData(3, 3)]
+    public void LevelStartsAtTheSelectedLevelsPointOnly(int stored, int level)
     {
+        if (stored > 0) PlayerPrefs.SetInt("LevelSelected", stored);
         var levels = LevelScene();
         Assert.Null(levels.transform.parent);
         Assert.False(levels.GameOver.activeSelf);
-        Assert.Equal(new[] { true, false, false }, levels.Level_Points.Select(p => p.activeSelf));
-        Assert.Equal(1, PlayerPrefs.GetInt("LevelSelected"));
+        Assert.Equal(Enumerable.Range(1, 3).Select(i => i == level), levels.Level_Points.Select(p => p.activeSelf));
+        Assert.Equal(level, PlayerPrefs.GetInt("LevelSelected"));
     }
 
     [Fact]
@@ -168,23 +171,31 @@ public class HudTests : GameTest
     }
 
     [Fact]
-    public void MusicAndSoundTogglesFollowTheirTextures()
+    public void MusicSoundAndSteeringTogglesFollowTheirTextures()
     {
-        MenuButtons.Music1 = true;
+        MenuButtons.Music1 = false;
         MenuButtons.Sound = false;
+        Active("Music").AddComponent<AudioSource>();
         var music = MenuButton("MenuMusicOnOffButton", 0);
         var sound = MenuButton("SoundOnOfButton", 1);
-        var musicOn = music.GetComponent<GUITexture>().texture;
+        var steering = MenuButton("SteeringAndButtonButton", 2);
         Engine.Frame();
         Assert.Equal(sound.ClickTexture, sound.GetComponent<GUITexture>().texture);
+        Assert.Equal(music.ClickTexture, music.GetComponent<GUITexture>().texture);
+        Assert.NotEqual(steering.ClickTexture, steering.GetComponent<GUITexture>().texture);
+        Click(0);
+        Assert.True(MenuButtons.Music1);
+        Assert.NotEqual(music.ClickTexture, music.GetComponent<GUITexture>().texture);
         Click(0);
         Assert.False(MenuButtons.Music1);
         Assert.Equal(music.ClickTexture, music.GetComponent<GUITexture>().texture);
-        Click(0);
-        Assert.True(MenuButtons.Music1);
-        Assert.Equal(musicOn, music.GetComponent<GUITexture>().texture);
         Click(1);
         Assert.True(MenuButtons.Sound);
+
+        // A press held over two frames flips the steering toggle once.
+        Press(2);
+        Click(2);
+        Assert.Equal(steering.ClickTexture, steering.GetComponent<GUITexture>().texture);
     }
 
     [Fact]

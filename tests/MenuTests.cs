@@ -121,8 +121,12 @@ public class MenuTests : GameTest
         menu.LevelSelection_Back();
         menu.MountainMode.GetComponent<Image>().sprite = ModeButtonHandler.Instance.MountainUnlock;
         menu.MountainLevel();
-        Assert.Equal(3, PlayerPrefs.GetInt("ModeSelected"));
+        Assert.Equal(4, PlayerPrefs.GetInt("ModeSelected"));
         Assert.Equal(new[] { "ModeLevel_Mountain" }, Shown(menu));
+
+        // Back in the menu after a mountain ride, only the stored panel opens.
+        PlayerPrefs.SetInt("PanelNumber", 1);
+        Assert.Equal(new[] { "MainMenuPanel" }, Shown(MainMenu()));
     }
 
     [Fact]
@@ -198,9 +202,11 @@ public class MenuTests : GameTest
     {
         var locked = new Sprite();
         PlayerPrefs.SetInt("ZooLevel_Completed", 3);
+        PlayerPrefs.SetInt("CityLevel_Completed", 4);
         var levels = LevelSelect(locked);
         Assert.Equal(locked, levels.CityLevels[0].GetComponent<Image>().sprite);
-        Assert.Equal(levels.LevelsTexture[9], levels.CityLevels[9].GetComponent<Image>().sprite);
+        Assert.Equal(levels.LevelsTexture[3], levels.CityLevels[3].GetComponent<Image>().sprite);
+        Assert.Equal(locked, levels.CityLevels[4].GetComponent<Image>().sprite);
         Assert.Equal(levels.LevelsTexture[2], levels.ZooLevels[2].GetComponent<Image>().sprite);
         Assert.Equal(locked, levels.ZooLevels[3].GetComponent<Image>().sprite);
 
@@ -211,6 +217,13 @@ public class MenuTests : GameTest
         Assert.Contains("StartApp: no ad to show", Printed);
         Engine.Frame();
         Assert.Equal("Zoo", Application.loadedLevelName);
+
+        levels = LevelSelect(locked);
+        levels.MountainLevels[5].GetComponent<Image>().sprite = levels.LevelsTexture[5];
+        levels.MountainLevel_6();
+        Assert.Equal(6, PlayerPrefs.GetInt("MountainLevel_Selected"));
+        Engine.Frame();
+        Assert.Equal("Mountain", Application.loadedLevelName);
     }
 
     [Fact]

@@ -289,10 +289,27 @@ public class RideTests : GameTest
     {
         Assert.True(Riders.Instance.RidersObj.All(r => r.transform.GetChild(0).GetComponent<Rigidbody>().isKinematic && !r.transform.GetChild(0).GetComponent<CapsuleCollider>().enabled));
         SelectCoster.SelectedCoster = 3;
-        var rig = Make("Rig").AddComponent<Ragdoll_Enabling_Disabling>();
-        rig.Coster3_Camera = Active("Coster3Camera");
-        rig.gameObject.SetActive(true);
+        Ragdoll_Enabling_Disabling rig = null;
+        GameObject rider = null;
+        // The rig wakes before its riders.
+        Engine.RegisterScene("City", () =>
+        {
+            rig = Make("Rig").AddComponent<Ragdoll_Enabling_Disabling>();
+            rig.Coster3_Camera = Active("Coster3Camera");
+            rig.gameObject.SetActive(true);
+            var riders = Make("Riders").AddComponent<Riders>();
+            riders.Controls = Active("Controls");
+            rider = Active("Rider");
+            Active("Body", rider.transform).AddComponent<Rigidbody>();
+            riders.RidersObj = new[] { rider };
+            riders.gameObject.SetActive(true);
+        });
+        Application.LoadLevel("City");
+        Engine.Frame();
+        Engine.Frame();
         Assert.Equal(rig.Coster3_Camera, rig.CameraObj);
+        Assert.False(rider.activeSelf);
+        Assert.True(rider.transform.GetChild(0).GetComponent<Rigidbody>().isKinematic);
     }
 
     [Fact]

@@ -235,16 +235,20 @@ public class SelectionTests : GameTest
         Assert.Equal("CarSelection", Application.loadedLevelName);
     }
 
-    [Fact]
-    public void LockedStageDoesNothingEvenWhenTheOneBeforeIsOpen()
+    [Theory]
+    [InlineData(6)]
+    [InlineData(7)]
+    [InlineData(8)]
+    [InlineData(9)]
+    public void LockedStagesDoNothingEvenWhenTheOneBeforeIsOpen(int open)
     {
-        PlayerPrefs.SetInt("WhichLevel1", 7);
-        var stages = Stages("Snow");
-        Press(8);
+        PlayerPrefs.SetInt("WhichLevel1", open);
+        Stages("Snow");
+        for (int slot = open + 1; slot < 15; slot++) Press(slot);
         Assert.Equal(0, PlayerPrefs.GetInt("LevelSelected"));
         Assert.Equal("", Application.loadedLevelName);
         Assert.DoesNotContain("StartApp", Printed);
-        Press(7);
-        Assert.Equal(8, PlayerPrefs.GetInt("LevelSelected"));
+        Press(open);
+        Assert.Equal(open + 1, PlayerPrefs.GetInt("LevelSelected"));
     }
 }

@@ -143,6 +143,11 @@ namespace UnityEngine
             Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName);
         }
 
+        public bool IsInvoking(string methodName)
+        {
+            return Engine.invokes.Exists(i => i.target == this && i.method == methodName);
+        }
+
         public static void print(object message) { Debug.Log(message); }
     }
 }
