@@ -69,5 +69,13 @@ public class BootAndTrackTests : GameTest
         var firstTie = vertices[steps * 4 + 6];
         var interval = open.Length / ties;
         Assert.True(Vector3.Distance(curve.GetPointAt(interval / 2 / open.Length).position, firstTie) < 1e-3f);
+
+        // Taking the rail mesh away leaves only the ties.
+        var generator = new TrackMeshGenerator();
+        generator.SetMeshes(open.railMesh, open.tieMesh);
+        generator.SetMeshes(null, open.tieMesh);
+        var mesh = new Mesh();
+        generator.GenerateMesh(mesh, open);
+        Assert.Equal(ties * 3, mesh.vertices.Length);
     }
 }

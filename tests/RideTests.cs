@@ -85,6 +85,10 @@ public class RideTests : GameTest
     [Fact]
     public void SpeedSliderDrivesTheTrackTheCartAndTheRiders()
     {
+        // A parked coaster, inactive with no drag, listed before the one on the track.
+        var parked = Make("2");
+        parked.AddComponent<Rigidbody>();
+        speed.Coasters = new[] { parked, cart };
         Assert.Equal(100, Body.drag);
         Assert.False(speed.SoundObj.activeSelf);
         Slide(10);

@@ -40,7 +40,7 @@ namespace ZenFulcrum.Track
 		public void Acceleration () {
 
 
-			if (SliderValue > 3) 
+			if (RaceSlider.GetComponent<UnityEngine.UI.Slider> ().value > 3) 
 			{
 				SoundObj.gameObject.SetActive (true);
 				if (OnlyOnce) 
@@ -78,7 +78,7 @@ namespace ZenFulcrum.Track
 							Coasters [e].GetComponent<Rigidbody> ().drag = 0;
 						}
 					} else {
-						break;
+						continue;
 
 					}
 				}

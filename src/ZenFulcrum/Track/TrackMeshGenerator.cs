@@ -61,7 +61,7 @@ public class TrackMeshGenerator
 		// An unchanged source mesh keeps the cached split, so only the tie mesh is refreshed.
 		if (this.sourceRailMesh == sourceRailMesh) return;
 		this.sourceRailMesh = sourceRailMesh;
-		if (!sourceRailMesh) return;
+		if (!sourceRailMesh) { railMesh = null; capMesh = null; return; }
 
 		railMesh = new MiniMesh();
 		capMesh = new MiniMesh();
