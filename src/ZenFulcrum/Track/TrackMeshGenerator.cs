@@ -139,12 +139,12 @@ public class TrackMeshGenerator
 			SimpleTransform firstStep = null;
 
 			var steps = GetSteps(track);
-			int viewedVertLengthUpper = (steps.Length - 1) * railMesh.verts.Count;
-			int viewedTriLengthUpper = (steps.Length - 1) * railMesh.tris.Count;
-			verts.EnsureSpace(viewedVertLengthUpper);
-			normals.EnsureSpace(viewedVertLengthUpper);
-			uvs.EnsureSpace(viewedVertLengthUpper);
-			tris.EnsureSpace(viewedTriLengthUpper);
+			int vertLengthUpper = (steps.Length - 1) * railMesh.verts.Count;
+			int triLengthUpper = (steps.Length - 1) * railMesh.tris.Count;
+			verts.EnsureSpace(vertLengthUpper);
+			normals.EnsureSpace(vertLengthUpper);
+			uvs.EnsureSpace(vertLengthUpper);
+			tris.EnsureSpace(triLengthUpper);
 
 			// Each pair of consecutive samples gets one copy of the rail mesh.
 			foreach (var step in steps)
@@ -156,7 +156,6 @@ public class TrackMeshGenerator
 					//We add the next step before computing this one, so we can skip the first step.
 					int stepBase = verts.Count;
 
-					int k = 0;
 					foreach (var v in railMesh.verts)
 					{
 						var pos = v.pos;
@@ -182,7 +181,6 @@ public class TrackMeshGenerator
 							normals.Add(curStep.rotation * v.normal);
 							uvs.Add(v.uv);
 						}
-						k++;
 					}
 					foreach (var t in railMesh.tris)
 					{
@@ -208,12 +206,12 @@ public class TrackMeshGenerator
 
 				// 0, 1 or 2 open ends, each needing about half of the cap mesh.
 				int capCount = (track.PrevTrack ? 0 : 1) + (track.NextTrack ? 0 : 1);
-				int viewedVertLengthUpper = capCount * capMesh.verts.Count / 2;
-				int viewedTriLengthUpper = capCount * capMesh.tris.Count / 2;
-				verts.EnsureSpace(viewedVertLengthUpper);
-				normals.EnsureSpace(viewedVertLengthUpper);
-				uvs.EnsureSpace(viewedVertLengthUpper);
-				tris.EnsureSpace(viewedTriLengthUpper);
+				int vertLengthUpper = capCount * capMesh.verts.Count / 2;
+				int triLengthUpper = capCount * capMesh.tris.Count / 2;
+				verts.EnsureSpace(vertLengthUpper);
+				normals.EnsureSpace(vertLengthUpper);
+				uvs.EnsureSpace(vertLengthUpper);
+				tris.EnsureSpace(triLengthUpper);
 
 				for (int i = 0; i < capMesh.tris.Count; i += 3) {
 					//Each face is just facing one way, so we have to create the cap for just one end of the rail.
@@ -281,12 +279,12 @@ public class TrackMeshGenerator
 			var sourceUVs = tieMesh.uv;
 			var sourceTris = tieMesh.triangles;
 
-			int viewedVertLengthUpper = (int)tieCount*sourceVerts.Length;
-			int viewedTriLengthUpper = (int)tieCount*sourceTris.Length;
-			verts.EnsureSpace(viewedVertLengthUpper);
-			normals.EnsureSpace(viewedVertLengthUpper);
-			uvs.EnsureSpace(viewedVertLengthUpper);
-			tris.EnsureSpace(viewedTriLengthUpper);
+			int vertLengthUpper = (int)tieCount*sourceVerts.Length;
+			int triLengthUpper = (int)tieCount*sourceTris.Length;
+			verts.EnsureSpace(vertLengthUpper);
+			normals.EnsureSpace(vertLengthUpper);
+			uvs.EnsureSpace(vertLengthUpper);
+			tris.EnsureSpace(triLengthUpper);
 
 			var tieTransform = track.Curve.GetIntervals(tailLen, trackInterval);
 			using (var tieEnumerator = tieTransform.GetEnumerator())
