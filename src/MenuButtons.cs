@@ -40,7 +40,7 @@ public class MenuButtons: MonoBehaviour {
     /// These statics keep their values across scene loads, so settings carry from the menu into
     /// levels, but not across an app restart.
     /// </summary>
-    public static bool Music1 = true; // Static Vars
+    public static bool MusicOn = true; // Static Vars
     public static bool Sound = true; // Static Vars
     public static bool AutoFireFunctionality = true; // Static Vars
     private bool Music;
@@ -76,7 +76,7 @@ public class MenuButtons: MonoBehaviour {
         {
             // Every button instance does this in Awake. With music off, a music toggle shows the
             // click texture.
-            if(Music1 == true)
+            if(MusicOn == true)
             {
                 MusicObj.GetComponent<AudioSource>().Play();
             }
@@ -110,7 +110,7 @@ public class MenuButtons: MonoBehaviour {
 
         if (MenuMusicOnOffButton == true) //Music On Or Off from in the Setting
         {
-            if (Music1 == true)
+            if (MusicOn == true)
             {
                 gameObject.GetComponent<GUITexture>().texture = DefaultTexture;
             }
@@ -214,10 +214,6 @@ public class MenuButtons: MonoBehaviour {
                 // so the reload always starts running.
                 paused = togglePause();
                 Time.timeScale = 1;
-                if (MusicObj != null)
-                {
-                    AudioSource audio = GetComponent<AudioSource>();
-                }
                 // Reloads the scene that is currently open.
                 Application.LoadLevel(Application.loadedLevelName);
 
@@ -359,17 +355,17 @@ public class MenuButtons: MonoBehaviour {
 
 
         // GetMouseButtonUp fires once per release. The current texture decides the new state, so
-        // the texture and Music1 must stay in step.
+        // the texture and MusicOn must stay in step.
         if (MenuMusicOnOffButton == true && Input.GetMouseButtonUp(0)) 
         {
             if (this.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
             {
                 if(gameObject.GetComponent<GUITexture>().texture == DefaultTexture){
                     gameObject.GetComponent<GUITexture>().texture = ClickTexture;
-                    Music1 = false;
+                    MusicOn = false;
                 }else{
                     gameObject.GetComponent<GUITexture>().texture = DefaultTexture;
-                    Music1 = true;
+                    MusicOn = true;
                 }
             }
         			

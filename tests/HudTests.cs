@@ -173,7 +173,7 @@ public class HudTests : GameTest
     [Fact]
     public void MusicSoundAndSteeringTogglesFollowTheirTextures()
     {
-        MenuButtons.Music1 = false;
+        MenuButtons.MusicOn = false;
         MenuButtons.Sound = false;
         Active("Music").AddComponent<AudioSource>();
         var music = MenuButton("MenuMusicOnOffButton", 0);
@@ -184,10 +184,10 @@ public class HudTests : GameTest
         Assert.Equal(music.ClickTexture, music.GetComponent<GUITexture>().texture);
         Assert.NotEqual(steering.ClickTexture, steering.GetComponent<GUITexture>().texture);
         Click(0);
-        Assert.True(MenuButtons.Music1);
+        Assert.True(MenuButtons.MusicOn);
         Assert.NotEqual(music.ClickTexture, music.GetComponent<GUITexture>().texture);
         Click(0);
-        Assert.False(MenuButtons.Music1);
+        Assert.False(MenuButtons.MusicOn);
         Assert.Equal(music.ClickTexture, music.GetComponent<GUITexture>().texture);
         Click(1);
         Assert.True(MenuButtons.Sound);
