@@ -9,14 +9,14 @@ namespace ZenFulcrum.Track
     {
         bool CosterStay = false;
         /// <summary>
-        /// OnlyOnce guards the delayed check for this trigger; OnlyOnce1 is static so the ad shows
+        /// OnlyOnce guards the delayed check for this trigger; AdOnlyOnce is static so the ad shows
         /// at most once per scene, and Start resets it when a scene loads.
         /// </summary>
         bool OnlyOnce = true;
-        public static bool OnlyOnce1 = true;
+        public static bool AdOnlyOnce = true;
         void Start()
         {
-            OnlyOnce1 = true;
+            AdOnlyOnce = true;
         }
 
         void OnTriggerEnter(Collider col)
@@ -64,7 +64,7 @@ namespace ZenFulcrum.Track
                     // re-armed for another try.
                     if (SliderController.SliderValue <= 0 && SliderController.Instance.Coasters[i].GetComponent<Rigidbody>().drag == 1)
                     {
-                        if (OnlyOnce1)
+                        if (AdOnlyOnce)
                         {
                             // Ad order: Unity Ads first, then Heyzap video, then Heyzap
                             // interstitial, with StartApp as the final fallback.
@@ -86,7 +86,7 @@ namespace ZenFulcrum.Track
                                 // Loads the next StartApp ad once the current one has been shown.
                                 StartApp.StartAppWrapper.loadAd();
                             }
-                            OnlyOnce1 = false;
+                            AdOnlyOnce = false;
                         }
 
                         // Ordinary levels show the completion panel, while the object named
