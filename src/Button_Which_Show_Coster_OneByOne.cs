@@ -340,7 +340,7 @@ public class Button_Which_Show_Coster_OneByOne : MonoBehaviour
 	/// <summary>
 	/// Sets alpha to 0.2 and keeps the RGB values.
 	/// </summary>
-	void  ChaneOpacity(GUITexture Obj)
+	void  ChangeOpacity(GUITexture Obj)
 	{
 		Color TempColor;
 		#region Set Alfa

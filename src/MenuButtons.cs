@@ -161,7 +161,7 @@ public class MenuButtons: MonoBehaviour {
                 if (Loading != null){
 					Loading.SetActive(true);
 				}
-                ChaneOpacity(this.gameObject.GetComponent<GUITexture>());
+                ChangeOpacity(this.gameObject.GetComponent<GUITexture>());
                 // Reloads the level whose name was stored under RestartLevelName.
                 Application.LoadLevel(PlayerPrefs.GetString("RestartLevelName"));
 
@@ -209,7 +209,7 @@ public class MenuButtons: MonoBehaviour {
                 if (Loading != null){
 					Loading.SetActive(true);
 				}
-                ChaneOpacity(this.gameObject.GetComponent<GUITexture>());
+                ChangeOpacity(this.gameObject.GetComponent<GUITexture>());
                 // togglePause may pause or unpause, but timeScale is forced to 1 straight after,
                 // so the reload always starts running.
                 paused = togglePause();
@@ -233,7 +233,7 @@ public class MenuButtons: MonoBehaviour {
 		       	if (Loading != null){
 					Loading.SetActive(true);
 				}
-                ChaneOpacity(this.gameObject.GetComponent<GUITexture>());
+                ChangeOpacity(this.gameObject.GetComponent<GUITexture>());
                 PlayerPrefs.SetInt("Menu",1);
                 Application.LoadLevel("SelectLevel");
             }
@@ -243,7 +243,7 @@ public class MenuButtons: MonoBehaviour {
             if (this.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
             {
                 SoundEffectsHelper.Instance.ButtonClickSoundEffect();
-                ChaneOpacity(this.gameObject.GetComponent<GUITexture>());
+                ChangeOpacity(this.gameObject.GetComponent<GUITexture>());
                 PlayerPrefs.SetInt("Menu",0);
                 // Application.Quit does nothing in the editor.
                 Application.Quit();
@@ -256,7 +256,7 @@ public class MenuButtons: MonoBehaviour {
         {
             if(this.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition)) 
             {
-                ChaneOpacity(this.gameObject.GetComponent<GUITexture>());
+                ChangeOpacity(this.gameObject.GetComponent<GUITexture>());
                 Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.roller.coaster.simulator.baby.free.apps&hl=en");
 
                 
@@ -399,7 +399,7 @@ public class MenuButtons: MonoBehaviour {
                 if (Loading != null){
 					Loading.SetActive(true);
 				}
-                ChaneOpacity(this.gameObject.GetComponent<GUITexture>());
+                ChangeOpacity(this.gameObject.GetComponent<GUITexture>());
                 PlayerPrefs.SetInt("Menu",0);
                 ShowThePanels.showPanels = true;
                 Application.LoadLevel("MainMenu");
@@ -413,7 +413,7 @@ public class MenuButtons: MonoBehaviour {
                 // timeScale, so coming from the pause menu (0) it returns to 1.
                 PlayerPrefs.SetInt("StartApp",1);
                 SoundEffectsHelper.Instance.ButtonClickSoundEffect();
-                ChaneOpacity(this.gameObject.GetComponent<GUITexture>());
+                ChangeOpacity(this.gameObject.GetComponent<GUITexture>());
                 paused = togglePause();
                 Application.LoadLevel("Loading");
                 
@@ -425,7 +425,7 @@ public class MenuButtons: MonoBehaviour {
             if (this.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
             {
                 SoundEffectsHelper.Instance.ButtonClickSoundEffect();
-                ChaneOpacity(this.gameObject.GetComponent<GUITexture>());
+                ChangeOpacity(this.gameObject.GetComponent<GUITexture>());
                 Application.LoadLevel("MenuSetting");
             }
         }
@@ -435,7 +435,7 @@ public class MenuButtons: MonoBehaviour {
             if (this.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
             {
                 SoundEffectsHelper.Instance.ButtonClickSoundEffect();
-                ChaneOpacity(this.gameObject.GetComponent<GUITexture>());
+                ChangeOpacity(this.gameObject.GetComponent<GUITexture>());
                 Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Studio");
             }
         }
@@ -515,7 +515,7 @@ public class MenuButtons: MonoBehaviour {
                 if (Loading != null){
 					Loading.SetActive(true);
 				}
-                ChaneOpacity(this.gameObject.GetComponent<GUITexture>());
+                ChangeOpacity(this.gameObject.GetComponent<GUITexture>());
                 print("Which_Level: " + PlayerPrefs.GetInt("WhichLevel1"));
                 print("Level_Selected: " + PlayerPrefs.GetInt("LevelSelected"));
 
@@ -614,7 +614,7 @@ public class MenuButtons: MonoBehaviour {
     /// The parameter is not used. This object's own GUITexture is dimmed to alpha 0.2 as press
     /// feedback.
     /// </summary>
-    void ChaneOpacity(GUITexture Obj)
+    void ChangeOpacity(GUITexture Obj)
 
     {
         Color color = GetComponent<GUITexture>().color;

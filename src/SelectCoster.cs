@@ -291,7 +291,7 @@ public class SelectCoster : MonoBehaviour {
 
 
     }
-    private void ChaneOpacity(GUITexture Obj)
+    private void ChangeOpacity(GUITexture Obj)
     {
         Color c = GetComponent<GUITexture>().color;
         c.a = 0.2f;

@@ -161,7 +161,7 @@ void Update()
 			// With a delay of 0, LoadLevel runs after this Update returns, so the opacity change
 			// below still applies this frame.
 			Invoke("LoadLevel",0);
-			ChaneOpacity(StagesObjects[0]);
+			ChangeOpacity(StagesObjects[0]);
 			
 			
 			
@@ -189,7 +189,7 @@ void Update()
 			Invoke("LoadLevel",0);
 
 			
-			ChaneOpacity(StagesObjects[1]);
+			ChangeOpacity(StagesObjects[1]);
 			
 			
 			
@@ -213,7 +213,7 @@ void Update()
 			Invoke("LoadLevel",0);
 
 			
-			ChaneOpacity(StagesObjects[2]);
+			ChangeOpacity(StagesObjects[2]);
 			
 			
 			
@@ -238,7 +238,7 @@ void Update()
 			Invoke("LoadLevel",0);
 
 			
-			ChaneOpacity(StagesObjects[3]);
+			ChangeOpacity(StagesObjects[3]);
 			
 		}
 
@@ -262,7 +262,7 @@ void Update()
 			Invoke("LoadLevel",0);
 
 			
-			ChaneOpacity(StagesObjects[4]);
+			ChangeOpacity(StagesObjects[4]);
 			
 		}
 		
@@ -284,7 +284,7 @@ void Update()
 			Invoke("LoadLevel",0);
 
 			
-			ChaneOpacity(StagesObjects[5]);
+			ChangeOpacity(StagesObjects[5]);
 			
 		}
 
@@ -299,7 +299,7 @@ void Update()
 			Invoke("LoadLevel",0);
 
 
-			ChaneOpacity(StagesObjects[6]);
+			ChangeOpacity(StagesObjects[6]);
 			
 		}
 
@@ -313,7 +313,7 @@ void Update()
 			Invoke("LoadLevel",0);
 			
 			
-			ChaneOpacity(StagesObjects[7]);
+			ChangeOpacity(StagesObjects[7]);
 			
 		}
 
@@ -327,7 +327,7 @@ void Update()
 			Invoke("LoadLevel",0);
 			
 			
-			ChaneOpacity(StagesObjects[8]);
+			ChangeOpacity(StagesObjects[8]);
 			
 		}
 
@@ -341,7 +341,7 @@ void Update()
 			Invoke("LoadLevel",0);
 
 
-			ChaneOpacity(StagesObjects[9]);
+			ChangeOpacity(StagesObjects[9]);
 			
 		}
 
@@ -356,7 +356,7 @@ void Update()
 			Invoke("LoadLevel",0);
 			
 			
-			ChaneOpacity(StagesObjects[10]);
+			ChangeOpacity(StagesObjects[10]);
 			
 		}
 
@@ -371,7 +371,7 @@ void Update()
 			Invoke("LoadLevel",0);
 			
 			
-			ChaneOpacity(StagesObjects[11]);
+			ChangeOpacity(StagesObjects[11]);
 			
 		}
 
@@ -386,7 +386,7 @@ void Update()
 			Invoke("LoadLevel",0);
 
 
-			ChaneOpacity(StagesObjects[12]);
+			ChangeOpacity(StagesObjects[12]);
 			
 		}
 
@@ -401,7 +401,7 @@ void Update()
 			Invoke("LoadLevel",0);
 			
 			
-			ChaneOpacity(StagesObjects[13]);
+			ChangeOpacity(StagesObjects[13]);
 			
 		}
 
@@ -416,7 +416,7 @@ void Update()
 			Invoke("LoadLevel",0);
 			
 			
-			ChaneOpacity(StagesObjects[14]);
+			ChangeOpacity(StagesObjects[14]);
 			
 		}
 
@@ -465,11 +465,11 @@ void Update()
 	/// <summary>
 	/// Dims the pressed button to alpha 0.4 as press feedback. The RGB values are kept.
 	/// </summary>
-	void ChaneOpacity(Transform Obj)
+	void ChangeOpacity(Transform Obj)
 	{
 		Color TempColor;
 		#region Set Alfa
-		TempColor=   Obj.GetComponent<GUITexture>().GetComponent<GUITexture>().color;
+		TempColor=   Obj.GetComponent<GUITexture>().color;
 		TempColor.a=0.4f;
 		Obj.GetComponent<GUITexture>().color=TempColor;
 		#endregion
