@@ -11,7 +11,7 @@ public class RCCChildFixedCam : MonoBehaviour {
             return;
 
         // Only rotates toward the player each frame; position never changes.
-        transform.LookAt(new Vector3(player.transform.position.x, player.transform.position.y, player.transform.position.z));
+        transform.LookAt(player.position);
     }
 
 }
